@@ -34,5 +34,11 @@ public class SetupRoleFormTests
         Assert.Equal(DialogResult.OK, form.DialogResult);
         Assert.Equal("Teacher", form.Choice!.InstallationType);
         Assert.True(form.Choice.InstallExtension);
+
+        // A saved true beats the Teacher default on reinstall.
+        using var reinstall = new SetupRoleForm(new string[0], true);
+        reinstall.Show();
+        ((Button)reinstall.Controls.Cast<Control>().Single(c => c.Text == "Teacher")).PerformClick();
+        Assert.True(((CheckBox)reinstall.Controls.Cast<Control>().Single(c => c is CheckBox)).Checked);
     }
 }
